@@ -86,6 +86,7 @@ public class MainMenu : MonoBehaviour {
 		else
 		{
 			PlayerPrefs.SetInt("sound",1);
+			audio.Play();
 			sound=true;
 		}
 		if(PlayerPrefs.HasKey ("UnlockStages"))
