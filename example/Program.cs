@@ -82,3 +82,25 @@ public class Scene
 					o.SendMessage(message);
 	}
 }
+
+public static class Program
+{
+	// Runs a frame per line of standard input and prints the controls drawn and the scene's state.
+	static void Main ()
+	{
+		Scene scene = new Scene();
+		MotorCamera camera = scene["Camera"].GetComponent<MotorCamera>();
+		string line;
+		while ((line = System.Console.ReadLine()) != null)
+		{
+			scene.Frame(line);
+			System.Console.WriteLine("> " + line + "\n  " + string.Join("\n  ", GUI.drawn));
+			System.Console.WriteLine("  active " + string.Join(",", scene.objects.Where(o => o.activeSelf).Select(o => o.name))
+				+ " | music " + scene["Menu"].GetComponent<AudioSource>().isPlaying + " | level " + Application.loadedLevel
+				+ " | ads " + AdsControl.adsShown + " | clicks " + AudioSource.clipsPlayed + " | time " + Time.timeScale
+				+ " | view " + camera.Switch + " | speedometer " + camera.curRotation
+				+ " | rider " + scene["Vehicle"].GetComponent<Animation>().playing
+				+ " | wall alpha " + scene["Wall"].GetComponent<Renderer>().material.color.a);
+		}
+	}
+}
