@@ -32,7 +32,7 @@ public class MainMenu : MonoBehaviour {
 	//for unlocking the new stages	
 	public int dummyvar;
 	public bool stageselection;
-	int Unloackstages;
+	int unlockedstages;
 	int totalstages;
 	public int[] xvalues;
 	public int[] yvalues;
@@ -107,7 +107,7 @@ public class MainMenu : MonoBehaviour {
 	void Start () {
 		stageselection=false;
 		showAds();
-		Unloackstages=dummyvar;
+		unlockedstages=dummyvar;
 		// xvalues and yvalues need at least one entry per scene in the build, since both loops
 		// index them up to totalstages - 1.
 		totalstages=Application.levelCount;
@@ -133,12 +133,12 @@ public class MainMenu : MonoBehaviour {
 			{
 				stageselection=false;
 			}
-			for(int x=0;x<Unloackstages;x++)
+			for(int x=0;x<unlockedstages;x++)
 			{
 			
-				int x10=xvalues[x];
-				int y10=yvalues[x];
-				if(GUI.Button(new Rect((originalWid-x10-x1), (originalHeig-y10-y1),x4,y4), string.Empty,Unlockbuttonstyle))
+				int xvalue=xvalues[x];
+				int yvalue=yvalues[x];
+				if(GUI.Button(new Rect((originalWid-xvalue-x1), (originalHeig-yvalue-y1),x4,y4), string.Empty,Unlockbuttonstyle))
 				{						
 					if(sound)
 					{
@@ -163,19 +163,19 @@ public class MainMenu : MonoBehaviour {
 				// left to stay centred.
 				if(x>=9) //double-digit numbers
 				{
-					GUI.Label(new Rect((originalWid-x10+196), (originalHeig-y10+161),x4,y4), string.Empty+(x+1), textstyle);
+					GUI.Label(new Rect((originalWid-xvalue+196), (originalHeig-yvalue+161),x4,y4), string.Empty+(x+1), textstyle);
 				}
 				else
 				{
-					GUI.Label(new Rect((originalWid-x10+214), (originalHeig-y10+161),x4,y4), string.Empty+(x+1), textstyle);
+					GUI.Label(new Rect((originalWid-xvalue+214), (originalHeig-yvalue+161),x4,y4), string.Empty+(x+1), textstyle);
 				}
 				
 			}
-			for(int x=Unloackstages;x<totalstages;x++)
+			for(int x=unlockedstages;x<totalstages;x++)
 			{
-				int x10=xvalues[x];
-				int y10=yvalues[x];	
-				if(GUI.Button(new Rect((originalWid-x10-x1), (originalHeig-y10-y1),x4,y4), string.Empty,lockbuttonstyle))
+				int xvalue=xvalues[x];
+				int yvalue=yvalues[x];	
+				if(GUI.Button(new Rect((originalWid-xvalue-x1), (originalHeig-yvalue-y1),x4,y4), string.Empty,lockbuttonstyle))
 				{
 					if(sound)
 					{
@@ -184,11 +184,11 @@ public class MainMenu : MonoBehaviour {
 				}	
 				if(x>=9) //double -digit numbers
 				{
-						GUI.Label(new Rect((originalWid-x10+196), (originalHeig-y10+161),x4,y4), string.Empty+(x+1),textstyle);
+						GUI.Label(new Rect((originalWid-xvalue+196), (originalHeig-yvalue+161),x4,y4), string.Empty+(x+1),textstyle);
 				}
 				else			
 				{
-						GUI.Label(new Rect((originalWid-x10+214), (originalHeig-y10+161),x4,y4), string.Empty+(x+1),textstyle);
+						GUI.Label(new Rect((originalWid-xvalue+214), (originalHeig-yvalue+161),x4,y4), string.Empty+(x+1),textstyle);
 				}				
 			}
 						
