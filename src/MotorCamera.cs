@@ -51,9 +51,8 @@ public class MotorCamera : MonoBehaviour
 		GUI.depth = 0;
         if(!levelclear)
         {
-        	float rot =  car.CurrentSpeed;
         	// Example: speed 150 gives 1.5.
-        	curRotation = rot / 100;
+        	curRotation = car.CurrentSpeed / 100;
      
             if(!pause)
             {
